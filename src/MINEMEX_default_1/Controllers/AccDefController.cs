@@ -23,7 +23,7 @@ namespace SelteLio.MINEMEX_default_1.Controllers
             _context.T_AccDef.Add(accDef);
             await _context.SaveChangesAsync();
 
-            return CreatedAtAction(nameof(GetAccDef), new { id = accDef.AccDef_ID }, accDef);
+            return CreatedAtAction(nameof(GetAccDef), new { id = accDef.AccDef_No }, accDef);
         }
 
         [HttpPut("{id}")]
