@@ -50,25 +50,26 @@ namespace SelteLio.Tests
         }
 
         [Fact]
-        public async Task GetUser_ShowsThePasswordDecrypted()
+        public async Task GetUser_DoesNotShowThePassword()
         {
             var id = await AddUser("getter", "pw-get");
 
             var user = await _client.GetFromJsonAsync<JsonElement>($"api/Users/get_user/{id}");
-            Assert.Equal("pw-get", user.GetProperty("pass").GetString());
+            Assert.Equal("getter", user.GetProperty("usrNamA").GetString());
+            Assert.Equal(JsonValueKind.Null, user.GetProperty("pass").ValueKind);
             Assert.Equal(HttpStatusCode.NotFound, (await _client.GetAsync("api/Users/get_user/9999")).StatusCode);
         }
 
         [Fact]
-        public async Task GetAllUser_ListsEveryUserDecrypted()
+        public async Task GetAllUser_ListsEveryUserWithoutPasswords()
         {
             await AddUser("first", "pw-1");
             await AddUser("second", "pw-2");
 
             var users = await _client.GetFromJsonAsync<JsonElement>("api/Users/getAlluser");
-            var passes = users.EnumerateArray().ToDictionary(u => u.GetProperty("usrNamA").GetString(), u => u.GetProperty("pass").GetString());
-            Assert.Equal("pw-1", passes["first"]);
-            Assert.Equal("pw-2", passes["second"]);
+            var passes = users.EnumerateArray().ToDictionary(u => u.GetProperty("usrNamA").GetString(), u => u.GetProperty("pass").ValueKind);
+            Assert.Equal(JsonValueKind.Null, passes["first"]);
+            Assert.Equal(JsonValueKind.Null, passes["second"]);
         }
 
         [Fact]
@@ -76,16 +77,20 @@ namespace SelteLio.Tests
         {
             var id = await AddUser("before", "old-pw");
 
-            var put = await _client.PutAsJsonAsync($"api/Users/{id}", new { UsrNo = id.ToString(), UsrNamA = "after", Pass = "new-pw", Brn = 3, MaxDiscountSals = 7.5 });
+            var put = await _client.PutAsJsonAsync($"api/Users/{id}", new { Usr_ID = id, UsrNo = "U-7", UsrNamA = "after", Pass = "new-pw", Brn = 3, MaxDiscountSals = 7.5 });
             Assert.Equal(HttpStatusCode.NoContent, put.StatusCode);
             var login = await _client.PostAsJsonAsync("api/Users/login", new { UsrNamA = "after", Pass = "new-pw" });
             var user = (await ApiFactory.Body(login)).GetProperty("user");
             Assert.Equal(3, user.GetProperty("brn").GetInt32());
             Assert.Equal(7.5, user.GetProperty("maxDiscountSals").GetDouble());
 
-            var mismatch = await _client.PutAsJsonAsync($"api/Users/{id}", new { UsrNo = (id + 1).ToString(), Pass = "x" });
+            var noPass = await _client.PutAsJsonAsync($"api/Users/{id}", new { Usr_ID = id, UsrNamA = "kept" });
+            Assert.Equal(HttpStatusCode.NoContent, noPass.StatusCode);
+            Assert.Equal(HttpStatusCode.OK, (await _client.PostAsJsonAsync("api/Users/login", new { UsrNamA = "kept", Pass = "new-pw" })).StatusCode);
+
+            var mismatch = await _client.PutAsJsonAsync($"api/Users/{id}", new { Usr_ID = id + 1, UsrNo = id.ToString(), Pass = "x" });
             Assert.Equal(HttpStatusCode.BadRequest, mismatch.StatusCode);
-            var missing = await _client.PutAsJsonAsync("api/Users/9999", new { UsrNo = "9999", Pass = "x" });
+            var missing = await _client.PutAsJsonAsync("api/Users/9999", new { Usr_ID = 9999, Pass = "x" });
             Assert.Equal(HttpStatusCode.NotFound, missing.StatusCode);
         }
 

@@ -50,7 +50,7 @@ namespace SelteLio.DBPROERP_default.Controlers
             {
                 return NotFound();
             }
-            user.Pass = SelteLio.Classes.SharedSV.Decrypt(user.Pass); // Decrypt password before returning
+            user.Pass = null; // The password is not returned
 
             return Ok(user);
         }
@@ -65,7 +65,7 @@ namespace SelteLio.DBPROERP_default.Controlers
             }
             for (int i = 0; i < users.Count; i++)
             {
-                users[i].Pass = SharedSV.Decrypt(users[i].Pass); // Decrypt password before returning
+                users[i].Pass = null; // The password is not returned
             }
             return Ok(users);
         }
@@ -73,7 +73,7 @@ namespace SelteLio.DBPROERP_default.Controlers
         [HttpPut("{id}")]
         public async Task<IActionResult> UpdateUser(int id, [FromBody] T_User user)
         {
-            if (id != Convert.ToInt32(user.UsrNo))
+            if (id != user.Usr_ID)
             {
                 return BadRequest();
             }
@@ -84,7 +84,7 @@ namespace SelteLio.DBPROERP_default.Controlers
             }
             model.UsrNamA = user.UsrNamA;
             model.UsrNamE = user.UsrNamE;
-            model.Pass = SharedSV.Encrypt(user.Pass); // Encrypt password before saving
+            model.Pass = user.Pass == null ? model.Pass : SharedSV.Encrypt(user.Pass); // Encrypt password before saving; none sent keeps the old one
             model.Brn = user.Brn;
             model.Sts = user.Sts;
             model.Typ = user.Typ;

@@ -70,12 +70,12 @@ namespace SelteLio.MINEMEX_default_1.Controllers
                     await _context.SaveChangesAsync();
                     await transaction.CommitAsync();
 
-                    return CreatedAtAction(nameof(PostGDHead), new { id = GDRequest.P_GDHeads.Gdhead_Id }, GDRequest.P_GDHeads);
+                    return CreatedAtAction(nameof(GetGDHead), new { id = GDRequest.P_GDHeads.Gdhead_Id }, GDRequest.P_GDHeads);
                 }
                 catch (Exception ex)
                 {
                     await transaction.RollbackAsync();
-                    var innerExceptionMessage = ex.InnerException?.Message ?? "No inner exception";
+                    var innerExceptionMessage = ex.InnerException?.Message ?? ex.Message;
                     return StatusCode(500, "Internal server error: " + innerExceptionMessage);
                 }
             }
