@@ -16,27 +16,27 @@ namespace SelteLio.DBPROERP_default.Controlers
         }
 
         [HttpPost("login")]
-        public async Task<ActionResult<T_User>> Login([FromBody] SelteLio.DBPROERP_default.Controlers.LoginModel loginUser)
+        public async Task<ActionResult<T_User>> Login([FromBody] LoginModel loginUser)
         {
             if (loginUser == null || string.IsNullOrEmpty(loginUser.UsrNamA) || string.IsNullOrEmpty(loginUser.Pass))
             {
                 return BadRequest("Username and password are required.");
             }
 
-            var user = await _context.T_Users.FirstOrDefaultAsync(u => u.UsrNamA == loginUser.UsrNamA && u.Pass == SelteLio.Classes.SharedSV.Encrypt(loginUser.Pass));
+            var user = await _context.T_Users.FirstOrDefaultAsync(u => u.UsrNamA == loginUser.UsrNamA && u.Pass == SharedSV.Encrypt(loginUser.Pass));
 
             if (user == null)
             {
                 return Unauthorized();
             }
-            user.Pass = SelteLio.Classes.SharedSV.Decrypt(user.Pass);
+            user.Pass = SharedSV.Decrypt(user.Pass);
             return Ok(new { User = user, Message = "Login successful" });
         }
 
         [HttpPost]
         public async Task<ActionResult<T_User>> AddUser([FromBody] T_User user)
         {
-            user.Pass = SelteLio.Classes.SharedSV.Encrypt(user.Pass); // Encrypt password before saving
+            user.Pass = SharedSV.Encrypt(user.Pass); // Encrypt password before saving
             _context.T_Users.Add(user);
             await _context.SaveChangesAsync();
             return CreatedAtAction(nameof(GetUser), new { id = user.Usr_ID }, user);
