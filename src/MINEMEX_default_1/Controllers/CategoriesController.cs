@@ -42,18 +42,18 @@ namespace SelteLio.MINEMEX_default_1.Controllers
                 return BadRequest();
             }
 
-                var by = await _context.T_Category.Where(x=>x.CAT_ID ==id).FirstOrDefaultAsync();    
-                if (by == null)
+                var model = await _context.T_Category.Where(x=>x.CAT_ID ==id).FirstOrDefaultAsync();    
+                if (model == null)
                 {
                     return NotFound();
                 }
-                by.CAT_No = category.CAT_No;
-                by.Arb_Des = category.Arb_Des;
-                by.Eng_Des = category.Eng_Des;
-                by.CompanyID = category.CompanyID;
-                by.TotalPurchaes = category.TotalPurchaes;
-                by.TotalPoint = category.TotalPoint;
-                by.CAT_Symbol = category.CAT_Symbol;
+                model.CAT_No = category.CAT_No;
+                model.Arb_Des = category.Arb_Des;
+                model.Eng_Des = category.Eng_Des;
+                model.CompanyID = category.CompanyID;
+                model.TotalPurchaes = category.TotalPurchaes;
+                model.TotalPoint = category.TotalPoint;
+                model.CAT_Symbol = category.CAT_Symbol;
             try
             {
                 await _context.SaveChangesAsync();
@@ -77,13 +77,13 @@ namespace SelteLio.MINEMEX_default_1.Controllers
         [HttpDelete("{id}")]
         public async Task<IActionResult> DeleteCategory(int id)
         {
-            var by = await _context.T_Category.FindAsync(id);     
-            if (by == null)
+            var category = await _context.T_Category.FindAsync(id);     
+            if (category == null)
             {
                 return NotFound();
             }
 
-             _context.T_Category.Remove(by);
+             _context.T_Category.Remove(category);
             await _context.SaveChangesAsync();
 
             return NoContent();
@@ -93,14 +93,14 @@ namespace SelteLio.MINEMEX_default_1.Controllers
         [HttpGet("{id}")]
         public async Task<ActionResult<Category>> GetCategory(int id)
         {
-            var by = await _context.T_Category.FindAsync(id);
+            var category = await _context.T_Category.FindAsync(id);
 
-            if (by == null)
+            if (category == null)
             {
                 return NotFound();
             }
 
-            return by;
+            return category;
         }
 
 
